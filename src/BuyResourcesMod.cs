@@ -97,7 +97,7 @@ public static class TerminalInterpreterPatches
     private static void addItem(TerminalInterpreter interpreter, GameObject pNewItem, int pPrice)
     {
         // Prüfung: Existiert das Item bereits in der Liste?
-        if (System.Array.Exists(interpreter.shopCatalog.items, i => i != null && i.item == pNewItem))
+        if (Array.Exists(interpreter.shopCatalog.items, i => i != null && i.item == pNewItem))
             removeItem(interpreter, pNewItem);
 
         if (pNewItem == null || pPrice < 0) return;
